@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Room type with no behaviour beyond BaseRoom.
+/// </summary>
+public class CaptainsRoom : BaseRoom {
+	
+}
