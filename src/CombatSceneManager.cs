@@ -48,8 +48,11 @@ public class CombatSceneManager : BaseSceneManager {
 			//logging for interaction
 			if (hostileShip.transform.position.x <= hostileXEnd) { //encounter has timed out
 				messageEncounter.ShowSceneWithText ("You have succesfully evaded capture, and live to fight another day!");
-				// curTime was last set while the hostile ship was sailing in, so these 20 seconds
-				// count from then, not from when this message first shows.
+				// The 20 seconds count from when this message first shows.
+				if (!finished) {
+					finished = true;
+					curTime = Time.time;
+				}
 				if (Time.time - curTime > 20) {
 					hostileGone = true;
 					SceneManager.LoadScene ("BookScene");
@@ -57,6 +60,11 @@ public class CombatSceneManager : BaseSceneManager {
 
 			} else if (hostileShip.GetComponent<HostileShip> ().GetHullHealth () <= 0) { //hostile ship has died
 				messageEncounter.ShowSceneWithText ("You have succesfully your foes, and live to fight another day!");
+				// The sinking refreshes curTime while it runs, so the 20 seconds count from when it ends.
+				if (!finished) {
+					finished = true;
+					StartCoroutine ("SinkHostile");
+				}
 				if (Time.time - curTime > 20) {
 					hostileGone = true;
 					SceneManager.LoadScene ("BookScene");

@@ -80,6 +80,10 @@ public class Crew : MonoBehaviour
 	}
 
 	public void AssignJob(Job newJob){
+		job = newJob;
+		job.worker = this;
+		homeRoom = gameController.GetRoomByJob (job);
+		MoveToRoom (homeRoom);
 	}
 
 	public void RemoveJob(){

@@ -24,6 +24,7 @@ public class DeckRoom : BaseRoom {
 	public bool FireCannon(){
 		if (!CannonsFiring) {
 			CannonsFiring = true;
+			StartCoroutine (DoWork ());
 			return true;
 		} 
 		return false;
@@ -31,13 +32,13 @@ public class DeckRoom : BaseRoom {
 
 	public IEnumerator DoWork(){
 		while (CannonsFiring) {
-			// Counts frame time rather than the 0.1 s wait, so the delay tracks deltaTime sums.
+			// Sums each frame's time, so the cooldown lasts TimeBetweenShots seconds at any frame rate.
 			shotDelay += Time.deltaTime;
 			if (shotDelay >= TimeBetweenShots) {
 				shotDelay = 0.0f;
 				CannonsFiring = false;
 			}
-			yield return new WaitForSeconds (0.1f);
+			yield return null;
 		}
 		yield return new WaitForSeconds (0.1f);
 	}

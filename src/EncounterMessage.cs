@@ -71,6 +71,7 @@ public class EncounterMessage : MonoBehaviour
 			if (Time.time - curTime > 3) {
 				gameObject.SetActive (false);
 				sceneManager.GetComponent<BaseSceneManager> ().encounterBegun = true;
+				killForm = false;
 			}
 		}
 	}

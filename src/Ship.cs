@@ -20,6 +20,8 @@ public class Ship : MonoBehaviour {
 	public float baseSpeed; //generic baseship speed
 
 	public float cannonCD; //generic ship cooldown rate during combat
+
+	public Ship target; //ship this one fires at
 		
 	//Getters
 	public float GetHullHealth(){
@@ -47,7 +49,9 @@ public class Ship : MonoBehaviour {
 		int damageRoll = Random.Range (1, 100);
 		if (damageRoll <= baseAccuracy) {
 			if (damageRoll % 2 != 0) {
+				target.TakeDamage (CombatSceneManager.damageType.Hull, cannonDamage);
 			} else {
+				target.TakeDamage (CombatSceneManager.damageType.Sail, cannonDamage);
 			}
 		}
 	}

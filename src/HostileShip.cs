@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The ship the player fights.
+/// </summary>
+public class HostileShip : Ship {
+
+}
