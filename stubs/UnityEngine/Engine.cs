@@ -15,20 +15,14 @@ namespace UnityEngine {
 	public class Object {
 		public virtual string name { get; set; }
 
-		//copies the object, or the object of the component, with its children under parent
-		public static T Instantiate<T> (T original, Transform parent) where T : Object {
-			Component part = original as Component;
-			GameObject source = part != null ? part.gameObject : original as GameObject;
-			GameObject copy = source.Copy (parent);
-			return (T)(part != null ? copy.components [source.components.IndexOf (part)] : (Object)copy);
+		//copies the component's object with its children under parent, and gives the copy's component
+		public static T Instantiate<T> (T original, Transform parent) where T : Component {
+			GameObject source = original.gameObject;
+			return (T)source.Copy (parent).components [source.components.IndexOf (original)];
 		}
 
 		public static void Destroy (Object obj) {
-			if (obj is Component c) {
-				c.gameObject.components.Remove (c);
-			} else {
-				((GameObject)obj).Remove ();
-			}
+			((GameObject)obj).Remove ();
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
@@ -156,7 +150,7 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		public Vector3 position;
-		public Transform parent { get; private set; }
+		internal Transform parent;
 		internal List<Transform> children = new List<Transform> ();
 
 		public void SetParent (Transform p) {

@@ -12,7 +12,7 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public float magnitude { get { return MathF.Sqrt (x * x + y * y + z * z); } }
+		internal float magnitude { get { return MathF.Sqrt (x * x + y * y + z * z); } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -24,7 +24,6 @@ namespace UnityEngine {
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public override bool Equals (object other) { return other is Vector3 v && this == v; }
 		public override int GetHashCode () { return HashCode.Combine (x, y, z); }
-		public override string ToString () { return "(" + x.ToString ("F1") + ", " + y.ToString ("F1") + ", " + z.ToString ("F1") + ")"; }
 
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
 			Vector3 toTarget = target - current;
