@@ -185,16 +185,17 @@ public static class Program {
 		Scenes.Start ();
 		Scenes.Pick (Enum.Parse<EncounterTypes> (args [0]), int.Parse (args [1]));
 		Scenes.Choose (int.Parse (args [2]));
+		string room = args.Length > 3 ? args [3] : null;
 		bool walking = false;
 		while (Time.time < 300 && Host.Scene != "BookScene") {
 			Scenes.Frame ();
-			if (args.Length > 3 && Scenes.manager.encounterBegun && Scenes.game.SelectedCrew == null && !walking) {
+			if (room != null && Scenes.manager.encounterBegun) {
 				Host.Click (Scenes.crew.gameObject);
-				Host.Click (Scenes.game.GetRoomByName (args [3]).gameObject);
+				Host.Click (Scenes.game.GetRoomByName (room).gameObject);
+				room = null;
 				walking = true;
 			} else if (walking && Scenes.crew.pathNodes.Count == 0) {
 				Console.WriteLine ("[crew] " + Scenes.crew.name + " stands in " + Scenes.game.DetectRoom (Scenes.crew.transform.position).name);
-				args = args.Take (3).ToArray ();
 				walking = false;
 			}
 		}

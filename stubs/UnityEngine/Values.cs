@@ -41,7 +41,7 @@ namespace UnityEngine {
 		}
 
 		public static float Distance (Vector2 a, Vector2 b) {
-			return MathF.Sqrt ((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+			return ((Vector3)a - b).magnitude;
 		}
 	}
 
