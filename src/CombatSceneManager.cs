@@ -51,6 +51,7 @@ public class CombatSceneManager : BaseSceneManager {
 				// The 20 seconds count from when this message first shows.
 				if (!finished) {
 					finished = true;
+					hostileGone = true;
 					curTime = Time.time;
 				}
 				if (Time.time - curTime > 20) {
@@ -63,6 +64,7 @@ public class CombatSceneManager : BaseSceneManager {
 				// The sinking refreshes curTime while it runs, so the 20 seconds count from when it ends.
 				if (!finished) {
 					finished = true;
+					hostileGone = true;
 					StartCoroutine ("SinkHostile");
 				}
 				if (Time.time - curTime > 20) {

@@ -33,7 +33,8 @@ public class WaveController : BaseSceneManager {
 	void Update () {
 		if (encounterBegun) {
 			if (!gameOver) {
-				// TimeSinceLastWave holds the time of the last launch, not an elapsed time.
+				// TimeSinceLastWave holds the time of the last launch, or of the encounter's start, not an
+				// elapsed time.
 				if (Time.time - TimeSinceLastWave > timeToWait) {
 					var currentWaveGO = wavesToStrikeWith [currentWave];
 					currentWaveGO.GetComponent<Wave>().dealtDamage = false;
@@ -55,6 +56,8 @@ public class WaveController : BaseSceneManager {
 					SceneManager.LoadScene("BookScene");
 				}
 			}
+		} else {
+			TimeSinceLastWave = Time.time;
 		}
 	}
 

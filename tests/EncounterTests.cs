@@ -133,7 +133,12 @@ public class EncounterTests {
 		foreach (GameObject wave in waves) {
 			wave.GetComponent<Wave> ().randMinDamage = wave.GetComponent<Wave> ().randMaxDamage = 10;
 		}
+		Host.RunUntil (() => false, 5);
 		Scenes.Choose (1);
+		Assert.True (Host.RunUntil (() => Scenes.manager.encounterBegun, 4));
+		float begun = Time.time;
+		Assert.True (Host.RunUntil (() => waves [0].activeSelf, 9));
+		Assert.InRange (Time.time - begun, 5, 8 + 2 * Step);
 		Assert.True (Host.RunUntil (() => waves [waves.Length - 1].activeSelf, 40));
 		float launched = Time.time;
 		Host.Frame (Step);
