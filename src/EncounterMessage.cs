@@ -99,7 +99,7 @@ public class EncounterMessage : MonoBehaviour
 		for (int I = 0; I < Amount; I++)
 		{
 			//creates new button in each iteration
-			Button clone = Instantiate(baseButton, panelTransform) as Button;
+			Button clone = Instantiate(baseButton, panelTransform);
 
 			//This class will be used to pass info to our function
 			//as we are not using a static class we have to create the class explicity
