@@ -3,8 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Declared as LoadCombat although kept in LoadStartMenu.cs; Unity requires the class and file
-/// names to match for it to attach.
+/// Combat loader placeholder with no behaviour yet.
 /// </summary>
 public class LoadCombat : MonoBehaviour {
 
